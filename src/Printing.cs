@@ -48,6 +48,14 @@ namespace Shleep_Logger
             _textHeight = _timeline.CreateGraphics().MeasureString("ABCD!@#123", _font).Height;
 
             _printDocument.PrintPage += new PrintPageEventHandler(_printDoc_PrintPage);
+            _printDocument.BeginPrint += new PrintEventHandler(_printDoc_BeginPrint);
+        }
+
+        // Each print job, a preview's included, starts again at the title and FromDate.
+        private void _printDoc_BeginPrint(object sender, PrintEventArgs e)
+        {
+            _printingDate = _printingParams.FromDate;
+            _pagesPrinted = 0;
         }
 
         public void Print()

@@ -102,11 +102,11 @@ namespace Shleep_Logger
                 if (path == string.Empty)
                     path = Application.StartupPath;
 
-                path += @"\Shleep Logger Profile Backup\";
+                path = Path.Combine(path, "Shleep Logger Profile Backup") + Path.DirectorySeparatorChar;
             }
             else
             {
-                path = @"Profiles\";
+                path = Path.Combine(Application.StartupPath, "Profiles") + Path.DirectorySeparatorChar;
             }
 
             return path;
@@ -215,7 +215,7 @@ namespace Shleep_Logger
             List<string> filepaths = new List<string>();
             try
             {
-                DirectoryInfo dirInfo = new DirectoryInfo(Application.StartupPath + "\\Profiles\\");
+                DirectoryInfo dirInfo = new DirectoryInfo(Path.Combine(Application.StartupPath, "Profiles"));
                 FileInfo[] files = null;
                 if (dirInfo.Exists)
                 {

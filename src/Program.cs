@@ -16,7 +16,7 @@ namespace Shleep_Logger
             {
                 try
                 {
-                    string appPath = Application.StartupPath + @"\Profiles";
+                    string appPath = Path.Combine(Application.StartupPath, "Profiles");
                     Directory.Delete(appPath, true);
                 }
                 catch { }

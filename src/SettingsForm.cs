@@ -45,6 +45,7 @@ namespace Shleep_Logger
             Shleep_Logger.Properties.Settings.Default.autoBackup = backupCheckBox.Checked;
             Shleep_Logger.Properties.Settings.Default.ignoreBlankCycles = ignoreBlankCheckBox.Checked;
             Shleep_Logger.Properties.Settings.Default.specifyDuration = specifyDurationCheckBox.Checked;
+            Shleep_Logger.Properties.Settings.Default.Save();
             this.Close();
         }
 
