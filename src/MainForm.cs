@@ -304,52 +304,52 @@ namespace Shleep_Logger
 
         private void InitializeComponent()
         {
-            this.profileLabel = new System.Windows.Forms.Label();
-            this.profileComboBox = new System.Windows.Forms.ComboBox();
-            this.settingsButton = new System.Windows.Forms.Button();
-            this.updateButton = new System.Windows.Forms.Button();
-            this.descriptionTextBox = new System.Windows.Forms.TextBox();
-            this.newNameLabel = new System.Windows.Forms.Label();
-            this.newNameTextBox = new System.Windows.Forms.TextBox();
-            this.newDescriptionLabel = new System.Windows.Forms.Label();
-            this.newDescriptionTextBox = new System.Windows.Forms.TextBox();
-            this.newProfileButton = new System.Windows.Forms.Button();
-            this.profilePanel = new System.Windows.Forms.Panel();
-            this.sessionsListView = new System.Windows.Forms.ListView();
-            this.startColumn = new System.Windows.Forms.ColumnHeader();
-            this.stopColumn = new System.Windows.Forms.ColumnHeader();
-            this.durationColumn = new System.Windows.Forms.ColumnHeader();
-            this.dreamedColumn = new System.Windows.Forms.ColumnHeader();
-            this.notesColumn = new System.Windows.Forms.ColumnHeader();
-            this.deleteButton = new System.Windows.Forms.Button();
-            this.mergeButton = new System.Windows.Forms.Button();
-            this.saveButton = new System.Windows.Forms.Button();
-            this.startLabel = new System.Windows.Forms.Label();
-            this.startPicker = new System.Windows.Forms.DateTimePicker();
-            this.stopLabel = new System.Windows.Forms.Label();
-            this.stopPicker = new System.Windows.Forms.DateTimePicker();
-            this.hoursUpDown = new System.Windows.Forms.NumericUpDown();
-            this.minutesUpDown = new System.Windows.Forms.NumericUpDown();
-            this.dreamedCheckBox = new System.Windows.Forms.CheckBox();
-            this.notesLabel = new System.Windows.Forms.Label();
-            this.notesTextBox = new System.Windows.Forms.TextBox();
-            this.addButton = new System.Windows.Forms.Button();
-            this.dayLabel = new System.Windows.Forms.Label();
-            this.dayPicker = new System.Windows.Forms.DateTimePicker();
+            this.profileLabel = new Label();
+            this.profileComboBox = new ComboBox();
+            this.settingsButton = new Button();
+            this.updateButton = new Button();
+            this.descriptionTextBox = new TextBox();
+            this.newNameLabel = new Label();
+            this.newNameTextBox = new TextBox();
+            this.newDescriptionLabel = new Label();
+            this.newDescriptionTextBox = new TextBox();
+            this.newProfileButton = new Button();
+            this.profilePanel = new Panel();
+            this.sessionsListView = new ListView();
+            this.startColumn = new ColumnHeader();
+            this.stopColumn = new ColumnHeader();
+            this.durationColumn = new ColumnHeader();
+            this.dreamedColumn = new ColumnHeader();
+            this.notesColumn = new ColumnHeader();
+            this.deleteButton = new Button();
+            this.mergeButton = new Button();
+            this.saveButton = new Button();
+            this.startLabel = new Label();
+            this.startPicker = new DateTimePicker();
+            this.stopLabel = new Label();
+            this.stopPicker = new DateTimePicker();
+            this.hoursUpDown = new NumericUpDown();
+            this.minutesUpDown = new NumericUpDown();
+            this.dreamedCheckBox = new CheckBox();
+            this.notesLabel = new Label();
+            this.notesTextBox = new TextBox();
+            this.addButton = new Button();
+            this.dayLabel = new Label();
+            this.dayPicker = new DateTimePicker();
             this.dayTimeline = new Shleep_Logger.Timeline();
-            this.titleLabel = new System.Windows.Forms.Label();
-            this.printTitleTextBox = new System.Windows.Forms.TextBox();
-            this.fromLabel = new System.Windows.Forms.Label();
-            this.printFromPicker = new System.Windows.Forms.DateTimePicker();
-            this.toLabel = new System.Windows.Forms.Label();
-            this.printToPicker = new System.Windows.Forms.DateTimePicker();
-            this.printDescriptionCheckBox = new System.Windows.Forms.CheckBox();
-            this.printStatisticsCheckBox = new System.Windows.Forms.CheckBox();
-            this.printButton = new System.Windows.Forms.Button();
-            this.printPreviewButton = new System.Windows.Forms.Button();
-            this.pageSetupButton = new System.Windows.Forms.Button();
-            this.presetLabel = new System.Windows.Forms.Label();
-            this.presetComboBox = new System.Windows.Forms.ComboBox();
+            this.titleLabel = new Label();
+            this.printTitleTextBox = new TextBox();
+            this.fromLabel = new Label();
+            this.printFromPicker = new DateTimePicker();
+            this.toLabel = new Label();
+            this.printToPicker = new DateTimePicker();
+            this.printDescriptionCheckBox = new CheckBox();
+            this.printStatisticsCheckBox = new CheckBox();
+            this.printButton = new Button();
+            this.printPreviewButton = new Button();
+            this.pageSetupButton = new Button();
+            this.presetLabel = new Label();
+            this.presetComboBox = new ComboBox();
             this.presetTimeline = new Shleep_Logger.Timeline();
             ((System.ComponentModel.ISupportInitialize)(this.hoursUpDown)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.minutesUpDown)).BeginInit();
@@ -359,87 +359,80 @@ namespace Shleep_Logger
             // profileLabel
             // 
             this.profileLabel.AutoSize = true;
-            this.profileLabel.Location = new System.Drawing.Point(12, 15);
+            this.profileLabel.Location = new Point(12, 15);
             this.profileLabel.Name = "profileLabel";
             this.profileLabel.Text = "Profile:";
             // 
             // profileComboBox
             // 
             this.profileComboBox.DisplayMember = "ProfileName";
-            this.profileComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.profileComboBox.Location = new System.Drawing.Point(70, 12);
+            this.profileComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.profileComboBox.Location = new Point(70, 12);
             this.profileComboBox.Name = "profileComboBox";
-            this.profileComboBox.Size = new System.Drawing.Size(220, 21);
-            this.profileComboBox.TabIndex = 0;
+            this.profileComboBox.Size = new Size(220, 21);
             this.profileComboBox.SelectedIndexChanged += new System.EventHandler(this.profileComboBox_SelectedIndexChanged);
             // 
             // settingsButton
             // 
             this.settingsButton.Image = global::Shleep_Logger.Properties.Resources.Settings;
-            this.settingsButton.Location = new System.Drawing.Point(300, 10);
+            this.settingsButton.Location = new Point(300, 10);
             this.settingsButton.Name = "settingsButton";
-            this.settingsButton.Size = new System.Drawing.Size(90, 25);
-            this.settingsButton.TabIndex = 1;
+            this.settingsButton.Size = new Size(90, 25);
             this.settingsButton.Text = "Settings";
-            this.settingsButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.settingsButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.settingsButton.Click += new System.EventHandler(this.settingsButton_Click);
             // 
             // updateButton
             // 
             this.updateButton.Image = global::Shleep_Logger.Properties.Resources.Update;
-            this.updateButton.Location = new System.Drawing.Point(396, 10);
+            this.updateButton.Location = new Point(396, 10);
             this.updateButton.Name = "updateButton";
-            this.updateButton.Size = new System.Drawing.Size(90, 25);
-            this.updateButton.TabIndex = 2;
+            this.updateButton.Size = new Size(90, 25);
             this.updateButton.Text = "Update";
-            this.updateButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.updateButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.updateButton.Click += new System.EventHandler(this.updateButton_Click);
             // 
             // descriptionTextBox
             // 
-            this.descriptionTextBox.Location = new System.Drawing.Point(12, 44);
+            this.descriptionTextBox.Location = new Point(12, 44);
             this.descriptionTextBox.Multiline = true;
             this.descriptionTextBox.Name = "descriptionTextBox";
             this.descriptionTextBox.ReadOnly = true;
-            this.descriptionTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.descriptionTextBox.Size = new System.Drawing.Size(536, 86);
-            this.descriptionTextBox.TabIndex = 3;
+            this.descriptionTextBox.ScrollBars = ScrollBars.Vertical;
+            this.descriptionTextBox.Size = new Size(536, 86);
             // 
             // newNameLabel
             // 
             this.newNameLabel.AutoSize = true;
-            this.newNameLabel.Location = new System.Drawing.Point(560, 12);
+            this.newNameLabel.Location = new Point(560, 12);
             this.newNameLabel.Name = "newNameLabel";
             this.newNameLabel.Text = "New profile name:";
             // 
             // newNameTextBox
             // 
-            this.newNameTextBox.Location = new System.Drawing.Point(560, 28);
+            this.newNameTextBox.Location = new Point(560, 28);
             this.newNameTextBox.Name = "newNameTextBox";
-            this.newNameTextBox.Size = new System.Drawing.Size(228, 20);
-            this.newNameTextBox.TabIndex = 4;
+            this.newNameTextBox.Size = new Size(228, 20);
             // 
             // newDescriptionLabel
             // 
             this.newDescriptionLabel.AutoSize = true;
-            this.newDescriptionLabel.Location = new System.Drawing.Point(560, 52);
+            this.newDescriptionLabel.Location = new Point(560, 52);
             this.newDescriptionLabel.Name = "newDescriptionLabel";
             this.newDescriptionLabel.Text = "Description:";
             // 
             // newDescriptionTextBox
             // 
-            this.newDescriptionTextBox.Location = new System.Drawing.Point(560, 68);
+            this.newDescriptionTextBox.Location = new Point(560, 68);
             this.newDescriptionTextBox.Multiline = true;
             this.newDescriptionTextBox.Name = "newDescriptionTextBox";
-            this.newDescriptionTextBox.Size = new System.Drawing.Size(228, 36);
-            this.newDescriptionTextBox.TabIndex = 5;
+            this.newDescriptionTextBox.Size = new Size(228, 36);
             // 
             // newProfileButton
             // 
-            this.newProfileButton.Location = new System.Drawing.Point(560, 108);
+            this.newProfileButton.Location = new Point(560, 108);
             this.newProfileButton.Name = "newProfileButton";
-            this.newProfileButton.Size = new System.Drawing.Size(228, 25);
-            this.newProfileButton.TabIndex = 6;
+            this.newProfileButton.Size = new Size(228, 25);
             this.newProfileButton.Text = "Create Profile";
             this.newProfileButton.Click += new System.EventHandler(this.newProfileButton_Click);
             // 
@@ -474,14 +467,13 @@ namespace Shleep_Logger
             this.profilePanel.Controls.Add(this.printPreviewButton);
             this.profilePanel.Controls.Add(this.pageSetupButton);
             this.profilePanel.Enabled = false;
-            this.profilePanel.Location = new System.Drawing.Point(0, 140);
+            this.profilePanel.Location = new Point(0, 140);
             this.profilePanel.Name = "profilePanel";
-            this.profilePanel.Size = new System.Drawing.Size(800, 380);
-            this.profilePanel.TabIndex = 7;
+            this.profilePanel.Size = new Size(800, 380);
             // 
             // sessionsListView
             // 
-            this.sessionsListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.sessionsListView.Columns.AddRange(new ColumnHeader[] {
             this.startColumn,
             this.stopColumn,
             this.durationColumn,
@@ -489,11 +481,10 @@ namespace Shleep_Logger
             this.notesColumn});
             this.sessionsListView.FullRowSelect = true;
             this.sessionsListView.HideSelection = false;
-            this.sessionsListView.Location = new System.Drawing.Point(12, 0);
+            this.sessionsListView.Location = new Point(12, 0);
             this.sessionsListView.Name = "sessionsListView";
-            this.sessionsListView.Size = new System.Drawing.Size(536, 180);
-            this.sessionsListView.TabIndex = 0;
-            this.sessionsListView.View = System.Windows.Forms.View.Details;
+            this.sessionsListView.Size = new Size(536, 180);
+            this.sessionsListView.View = View.Details;
             // 
             // startColumn
             // 
@@ -523,271 +514,251 @@ namespace Shleep_Logger
             // deleteButton
             // 
             this.deleteButton.Image = global::Shleep_Logger.Properties.Resources.Delete;
-            this.deleteButton.Location = new System.Drawing.Point(12, 186);
+            this.deleteButton.Location = new Point(12, 186);
             this.deleteButton.Name = "deleteButton";
-            this.deleteButton.Size = new System.Drawing.Size(90, 25);
-            this.deleteButton.TabIndex = 1;
+            this.deleteButton.Size = new Size(90, 25);
             this.deleteButton.Text = "Delete";
-            this.deleteButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.deleteButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.deleteButton.Click += new System.EventHandler(this.deleteButton_Click);
             // 
             // mergeButton
             // 
             this.mergeButton.Image = global::Shleep_Logger.Properties.Resources.Done;
-            this.mergeButton.Location = new System.Drawing.Point(108, 186);
+            this.mergeButton.Location = new Point(108, 186);
             this.mergeButton.Name = "mergeButton";
-            this.mergeButton.Size = new System.Drawing.Size(90, 25);
-            this.mergeButton.TabIndex = 2;
+            this.mergeButton.Size = new Size(90, 25);
             this.mergeButton.Text = "Merge";
-            this.mergeButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.mergeButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.mergeButton.Click += new System.EventHandler(this.mergeButton_Click);
             // 
             // saveButton
             // 
             this.saveButton.Image = global::Shleep_Logger.Properties.Resources.Save;
-            this.saveButton.Location = new System.Drawing.Point(458, 186);
+            this.saveButton.Location = new Point(458, 186);
             this.saveButton.Name = "saveButton";
-            this.saveButton.Size = new System.Drawing.Size(90, 25);
-            this.saveButton.TabIndex = 3;
+            this.saveButton.Size = new Size(90, 25);
             this.saveButton.Text = "Save";
-            this.saveButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.saveButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.saveButton.Click += new System.EventHandler(this.saveButton_Click);
             // 
             // startLabel
             // 
             this.startLabel.AutoSize = true;
-            this.startLabel.Location = new System.Drawing.Point(560, 0);
+            this.startLabel.Location = new Point(560, 0);
             this.startLabel.Name = "startLabel";
             this.startLabel.Text = "Start:";
             // 
             // startPicker
             // 
             this.startPicker.CustomFormat = "yyyy-MM-dd HH:mm";
-            this.startPicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.startPicker.Location = new System.Drawing.Point(560, 16);
+            this.startPicker.Format = DateTimePickerFormat.Custom;
+            this.startPicker.Location = new Point(560, 16);
             this.startPicker.Name = "startPicker";
-            this.startPicker.Size = new System.Drawing.Size(228, 20);
-            this.startPicker.TabIndex = 4;
+            this.startPicker.Size = new Size(228, 20);
             // 
             // stopLabel
             // 
             this.stopLabel.AutoSize = true;
-            this.stopLabel.Location = new System.Drawing.Point(560, 42);
+            this.stopLabel.Location = new Point(560, 42);
             this.stopLabel.Name = "stopLabel";
             this.stopLabel.Text = "Stop:";
             // 
             // stopPicker
             // 
             this.stopPicker.CustomFormat = "yyyy-MM-dd HH:mm";
-            this.stopPicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.stopPicker.Location = new System.Drawing.Point(560, 58);
+            this.stopPicker.Format = DateTimePickerFormat.Custom;
+            this.stopPicker.Location = new Point(560, 58);
             this.stopPicker.Name = "stopPicker";
-            this.stopPicker.Size = new System.Drawing.Size(228, 20);
-            this.stopPicker.TabIndex = 5;
+            this.stopPicker.Size = new Size(228, 20);
             // 
             // hoursUpDown
             // 
-            this.hoursUpDown.Location = new System.Drawing.Point(560, 58);
+            this.hoursUpDown.Location = new Point(560, 58);
             this.hoursUpDown.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
             this.hoursUpDown.Name = "hoursUpDown";
-            this.hoursUpDown.Size = new System.Drawing.Size(60, 20);
-            this.hoursUpDown.TabIndex = 6;
+            this.hoursUpDown.Size = new Size(60, 20);
             // 
             // minutesUpDown
             // 
-            this.minutesUpDown.Location = new System.Drawing.Point(630, 58);
+            this.minutesUpDown.Location = new Point(630, 58);
             this.minutesUpDown.Maximum = new decimal(new int[] { 59, 0, 0, 0 });
             this.minutesUpDown.Name = "minutesUpDown";
-            this.minutesUpDown.Size = new System.Drawing.Size(60, 20);
-            this.minutesUpDown.TabIndex = 7;
+            this.minutesUpDown.Size = new Size(60, 20);
             // 
             // dreamedCheckBox
             // 
             this.dreamedCheckBox.AutoSize = true;
-            this.dreamedCheckBox.CheckState = System.Windows.Forms.CheckState.Indeterminate;
-            this.dreamedCheckBox.Location = new System.Drawing.Point(560, 86);
+            this.dreamedCheckBox.CheckState = CheckState.Indeterminate;
+            this.dreamedCheckBox.Location = new Point(560, 86);
             this.dreamedCheckBox.Name = "dreamedCheckBox";
-            this.dreamedCheckBox.TabIndex = 8;
             this.dreamedCheckBox.Text = "Dreamed";
             this.dreamedCheckBox.ThreeState = true;
             // 
             // notesLabel
             // 
             this.notesLabel.AutoSize = true;
-            this.notesLabel.Location = new System.Drawing.Point(560, 110);
+            this.notesLabel.Location = new Point(560, 110);
             this.notesLabel.Name = "notesLabel";
             this.notesLabel.Text = "Notes:";
             // 
             // notesTextBox
             // 
-            this.notesTextBox.Location = new System.Drawing.Point(560, 126);
+            this.notesTextBox.Location = new Point(560, 126);
             this.notesTextBox.Multiline = true;
             this.notesTextBox.Name = "notesTextBox";
-            this.notesTextBox.Size = new System.Drawing.Size(228, 54);
-            this.notesTextBox.TabIndex = 9;
+            this.notesTextBox.Size = new Size(228, 54);
             // 
             // addButton
             // 
             this.addButton.Image = global::Shleep_Logger.Properties.Resources.Add;
-            this.addButton.Location = new System.Drawing.Point(560, 186);
+            this.addButton.Location = new Point(560, 186);
             this.addButton.Name = "addButton";
-            this.addButton.Size = new System.Drawing.Size(228, 25);
-            this.addButton.TabIndex = 10;
+            this.addButton.Size = new Size(228, 25);
             this.addButton.Text = "Log Session";
-            this.addButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.addButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.addButton.Click += new System.EventHandler(this.addButton_Click);
             // 
             // dayLabel
             // 
             this.dayLabel.AutoSize = true;
-            this.dayLabel.Location = new System.Drawing.Point(12, 221);
+            this.dayLabel.Location = new Point(12, 221);
             this.dayLabel.Name = "dayLabel";
             this.dayLabel.Text = "Day:";
             // 
             // dayPicker
             // 
-            this.dayPicker.Location = new System.Drawing.Point(50, 218);
+            this.dayPicker.Location = new Point(50, 218);
             this.dayPicker.Name = "dayPicker";
-            this.dayPicker.Size = new System.Drawing.Size(200, 20);
-            this.dayPicker.TabIndex = 11;
+            this.dayPicker.Size = new Size(200, 20);
             this.dayPicker.ValueChanged += new System.EventHandler(this.dayPicker_ValueChanged);
             // 
             // dayTimeline
             // 
-            this.dayTimeline.BackColor = System.Drawing.Color.White;
-            this.dayTimeline.Location = new System.Drawing.Point(12, 244);
+            this.dayTimeline.BackColor = Color.White;
+            this.dayTimeline.Location = new Point(12, 244);
             this.dayTimeline.Name = "dayTimeline";
-            this.dayTimeline.Size = new System.Drawing.Size(536, 40);
+            this.dayTimeline.Size = new Size(536, 40);
             // 
             // titleLabel
             // 
             this.titleLabel.AutoSize = true;
-            this.titleLabel.Location = new System.Drawing.Point(12, 297);
+            this.titleLabel.Location = new Point(12, 297);
             this.titleLabel.Name = "titleLabel";
             this.titleLabel.Text = "Title:";
             // 
             // printTitleTextBox
             // 
-            this.printTitleTextBox.Location = new System.Drawing.Point(50, 294);
+            this.printTitleTextBox.Location = new Point(50, 294);
             this.printTitleTextBox.Name = "printTitleTextBox";
-            this.printTitleTextBox.Size = new System.Drawing.Size(200, 20);
-            this.printTitleTextBox.TabIndex = 12;
+            this.printTitleTextBox.Size = new Size(200, 20);
             // 
             // fromLabel
             // 
             this.fromLabel.AutoSize = true;
-            this.fromLabel.Location = new System.Drawing.Point(260, 297);
+            this.fromLabel.Location = new Point(260, 297);
             this.fromLabel.Name = "fromLabel";
             this.fromLabel.Text = "From:";
             // 
             // printFromPicker
             // 
-            this.printFromPicker.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.printFromPicker.Location = new System.Drawing.Point(300, 294);
+            this.printFromPicker.Format = DateTimePickerFormat.Short;
+            this.printFromPicker.Location = new Point(300, 294);
             this.printFromPicker.Name = "printFromPicker";
-            this.printFromPicker.Size = new System.Drawing.Size(100, 20);
-            this.printFromPicker.TabIndex = 13;
+            this.printFromPicker.Size = new Size(100, 20);
             // 
             // toLabel
             // 
             this.toLabel.AutoSize = true;
-            this.toLabel.Location = new System.Drawing.Point(410, 297);
+            this.toLabel.Location = new Point(410, 297);
             this.toLabel.Name = "toLabel";
             this.toLabel.Text = "To:";
             // 
             // printToPicker
             // 
-            this.printToPicker.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.printToPicker.Location = new System.Drawing.Point(440, 294);
+            this.printToPicker.Format = DateTimePickerFormat.Short;
+            this.printToPicker.Location = new Point(440, 294);
             this.printToPicker.Name = "printToPicker";
-            this.printToPicker.Size = new System.Drawing.Size(108, 20);
-            this.printToPicker.TabIndex = 14;
+            this.printToPicker.Size = new Size(108, 20);
             // 
             // printDescriptionCheckBox
             // 
             this.printDescriptionCheckBox.AutoSize = true;
             this.printDescriptionCheckBox.Checked = true;
-            this.printDescriptionCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.printDescriptionCheckBox.Location = new System.Drawing.Point(12, 322);
+            this.printDescriptionCheckBox.CheckState = CheckState.Checked;
+            this.printDescriptionCheckBox.Location = new Point(12, 322);
             this.printDescriptionCheckBox.Name = "printDescriptionCheckBox";
-            this.printDescriptionCheckBox.TabIndex = 15;
             this.printDescriptionCheckBox.Text = "Print description";
             // 
             // printStatisticsCheckBox
             // 
             this.printStatisticsCheckBox.AutoSize = true;
             this.printStatisticsCheckBox.Checked = true;
-            this.printStatisticsCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.printStatisticsCheckBox.Location = new System.Drawing.Point(150, 322);
+            this.printStatisticsCheckBox.CheckState = CheckState.Checked;
+            this.printStatisticsCheckBox.Location = new Point(150, 322);
             this.printStatisticsCheckBox.Name = "printStatisticsCheckBox";
-            this.printStatisticsCheckBox.TabIndex = 16;
             this.printStatisticsCheckBox.Text = "Print statistics";
             // 
             // printButton
             // 
             this.printButton.Image = global::Shleep_Logger.Properties.Resources.Print;
-            this.printButton.Location = new System.Drawing.Point(12, 348);
+            this.printButton.Location = new Point(12, 348);
             this.printButton.Name = "printButton";
-            this.printButton.Size = new System.Drawing.Size(100, 25);
-            this.printButton.TabIndex = 17;
+            this.printButton.Size = new Size(100, 25);
             this.printButton.Text = "Print";
-            this.printButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.printButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.printButton.Click += new System.EventHandler(this.printButton_Click);
             // 
             // printPreviewButton
             // 
             this.printPreviewButton.Image = global::Shleep_Logger.Properties.Resources.PrintPreview;
-            this.printPreviewButton.Location = new System.Drawing.Point(118, 348);
+            this.printPreviewButton.Location = new Point(118, 348);
             this.printPreviewButton.Name = "printPreviewButton";
-            this.printPreviewButton.Size = new System.Drawing.Size(120, 25);
-            this.printPreviewButton.TabIndex = 18;
+            this.printPreviewButton.Size = new Size(120, 25);
             this.printPreviewButton.Text = "Print Preview";
-            this.printPreviewButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.printPreviewButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.printPreviewButton.Click += new System.EventHandler(this.printPreviewButton_Click);
             // 
             // pageSetupButton
             // 
             this.pageSetupButton.Image = global::Shleep_Logger.Properties.Resources.ProductDoc;
-            this.pageSetupButton.Location = new System.Drawing.Point(244, 348);
+            this.pageSetupButton.Location = new Point(244, 348);
             this.pageSetupButton.Name = "pageSetupButton";
-            this.pageSetupButton.Size = new System.Drawing.Size(110, 25);
-            this.pageSetupButton.TabIndex = 19;
+            this.pageSetupButton.Size = new Size(110, 25);
             this.pageSetupButton.Text = "Page Setup";
-            this.pageSetupButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.pageSetupButton.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.pageSetupButton.Click += new System.EventHandler(this.pageSetupButton_Click);
             // 
             // presetLabel
             // 
             this.presetLabel.AutoSize = true;
-            this.presetLabel.Location = new System.Drawing.Point(12, 533);
+            this.presetLabel.Location = new Point(12, 533);
             this.presetLabel.Name = "presetLabel";
             this.presetLabel.Text = "Example pattern:";
             // 
             // presetComboBox
             // 
-            this.presetComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.presetComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.presetComboBox.Items.AddRange(new object[] {
             "Typical sleep",
             "Delayed sleep phase",
             "Narcolepsy"});
-            this.presetComboBox.Location = new System.Drawing.Point(120, 530);
+            this.presetComboBox.Location = new Point(120, 530);
             this.presetComboBox.Name = "presetComboBox";
-            this.presetComboBox.Size = new System.Drawing.Size(200, 21);
-            this.presetComboBox.TabIndex = 8;
+            this.presetComboBox.Size = new Size(200, 21);
             this.presetComboBox.SelectedIndexChanged += new System.EventHandler(this.presetComboBox_SelectedIndexChanged);
             // 
             // presetTimeline
             // 
-            this.presetTimeline.BackColor = System.Drawing.Color.White;
-            this.presetTimeline.Location = new System.Drawing.Point(12, 556);
+            this.presetTimeline.BackColor = Color.White;
+            this.presetTimeline.Location = new Point(12, 556);
             this.presetTimeline.Name = "presetTimeline";
-            this.presetTimeline.Size = new System.Drawing.Size(536, 40);
+            this.presetTimeline.Size = new Size(536, 40);
             // 
             // MainForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(800, 608);
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(800, 608);
             this.Controls.Add(this.profileLabel);
             this.Controls.Add(this.profileComboBox);
             this.Controls.Add(this.settingsButton);
@@ -802,10 +773,10 @@ namespace Shleep_Logger
             this.Controls.Add(this.presetLabel);
             this.Controls.Add(this.presetComboBox);
             this.Controls.Add(this.presetTimeline);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "MainForm";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Shleep Logger";
             ((System.ComponentModel.ISupportInitialize)(this.hoursUpDown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.minutesUpDown)).EndInit();
