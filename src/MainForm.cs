@@ -489,27 +489,27 @@ namespace Shleep_Logger
             // startColumn
             // 
             this.startColumn.Text = "Start";
-            this.startColumn.Width = 100;
+            this.startColumn.Width = 115;
             // 
             // stopColumn
             // 
             this.stopColumn.Text = "Stop";
-            this.stopColumn.Width = 100;
+            this.stopColumn.Width = 115;
             // 
             // durationColumn
             // 
             this.durationColumn.Text = "Duration";
-            this.durationColumn.Width = 130;
+            this.durationColumn.Width = 120;
             // 
             // dreamedColumn
             // 
             this.dreamedColumn.Text = "Dreamed";
-            this.dreamedColumn.Width = 70;
+            this.dreamedColumn.Width = 65;
             // 
             // notesColumn
             // 
             this.notesColumn.Text = "Notes";
-            this.notesColumn.Width = 130;
+            this.notesColumn.Width = 105;
             // 
             // deleteButton
             // 
