@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Shleep_Logger.Properties;
@@ -258,8 +257,6 @@ namespace Shleep_Logger
             using (SettingsForm settingsForm = new SettingsForm())
                 settingsForm.ShowDialog(this);
             ApplySettings();
-            if (_profile != null)
-                ShowSessions();
         }
 
         private void updateButton_Click(object sender, EventArgs e)
