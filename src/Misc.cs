@@ -38,7 +38,7 @@ namespace Shleep_Logger
 
         public static bool IsCharFileNameSafe(char c)
         {
-            char[] patterns = new char[] {' ', '-', '_', '.', '\b'};
+            char[] patterns = new char[] {' ', '-', '_', '.'};
 
             bool isCharSafe = ContainsChar(c, patterns);
 

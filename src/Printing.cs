@@ -45,15 +45,18 @@ namespace Shleep_Logger
             _font = new Font(FontFamily.GenericSansSerif, 12.0f);
             // Every text line advances by this one measured height, so the spacing stays
             // consistent within a page.
-            _textHeight = _timeline.CreateGraphics().MeasureString("ABCD!@#123", _font).Height;
+            using (Graphics graphics = _timeline.CreateGraphics())
+                _textHeight = graphics.MeasureString("ABCD!@#123", _font).Height;
 
             _printDocument.PrintPage += new PrintPageEventHandler(_printDoc_PrintPage);
             _printDocument.BeginPrint += new PrintEventHandler(_printDoc_BeginPrint);
         }
 
-        // Each print job, a preview's included, starts again at the title and FromDate.
+        // Each print job, a preview's included, starts again at the title and FromDate, with the
+        // timelines as wide as the page that page setup last chose.
         private void _printDoc_BeginPrint(object sender, PrintEventArgs e)
         {
+            _timeline.Width = (int)PrintingWidth;
             _printingDate = _printingParams.FromDate;
             _pagesPrinted = 0;
         }
@@ -106,6 +109,7 @@ namespace Shleep_Logger
             graphics.DrawString(_printingParams.Title, titleFont, Brushes.Black, titleLocation);
             // Double the title height leaves a blank line below it.
             _yPos += titleSize.Height * 2;
+            titleFont.Dispose();
         }
 
         private void DrawDescription(Graphics graphics)
@@ -192,7 +196,7 @@ namespace Shleep_Logger
                 data = "Total log duration: " + Misc.ToReadableString(duration);
                 graphics.DrawString(data, smallerFont, Brushes.Black, new PointF(_marginX, _yPos));
                 _yPos += spaceCorrection * 2;
-
+                smallerFont.Dispose();
             }
         }
 
@@ -235,6 +239,7 @@ namespace Shleep_Logger
                 // Adding 0.5 before the cast rounds the float position to the nearest pixel.
                 Point offset = new Point((int)(_marginX + 0.5f), (int)(_yPos + 0.5f));
                 graphics.DrawImageUnscaled(bitmap, offset);
+                bitmap.Dispose();
                 _yPos += _timeline.Height;
 
                 _printingDate = _printingDate.AddDays(1);
@@ -316,8 +321,8 @@ namespace Shleep_Logger
 
         private float GetStringWidth(string line)
         {
-            Graphics graphics = _timeline.CreateGraphics();
-            return graphics.MeasureString(line, _font).Width;
+            using (Graphics graphics = _timeline.CreateGraphics())
+                return graphics.MeasureString(line, _font).Width;
         }
 
         // determine the printing width

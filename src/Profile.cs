@@ -288,7 +288,7 @@ namespace Shleep_Logger
 
         public int TotalDaysWithData
         {
-            get { return (int)((this.LatestSessionDate - this.EarliestSessionDate).TotalDays + 1); }
+            get { return (int)((this.LatestSessionDate.Date - this.EarliestSessionDate.Date).TotalDays + 1); }
         }
 
         public int Changes

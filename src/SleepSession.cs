@@ -34,11 +34,11 @@ namespace Shleep_Logger
             TimeSpan result = new TimeSpan();
 
             // Started on an earlier day, so only the time from midnight up to the stop counts; a
-            // period covering the whole date yields just its stop time of day.
-            if (TimeStarted.Date < date.Date)
-                result += TimeStopped.TimeOfDay;
+            // period covering the whole date yields the whole day.
+            if (TimeStarted.Date < date.Date && TimeStopped.Date >= date.Date)
+                result += TimeStopped.Date > date.Date ? TimeSpan.FromDays(1) : TimeStopped.TimeOfDay;
 
-            else if (TimeStopped.Date > date.Date)
+            else if (TimeStarted.Date == date.Date && TimeStopped.Date > date.Date)
                 result += (TimeSpan.FromDays(1) - TimeStarted.TimeOfDay);
 
             else if (TimeStarted.Date == date.Date)

@@ -91,6 +91,12 @@ namespace Shleep_Logger.Tests
             Assert.Equal(TimeSpan.FromHours(1), stats.LeastSleepInACycle);
             Assert.Equal(1, stats.LeastSessionsInCycle);
             Assert.Equal(1.33, stats.AverageSessionsInCycle);
+
+            // A day inside a session counts whole; days before or after it count nothing.
+            SleepSession twoNights = new SleepSession(new DateTime(2026, 3, 1, 23, 0, 0), new DateTime(2026, 3, 3, 6, 0, 0));
+            Assert.Equal(TimeSpan.FromDays(1), twoNights.GetSessionDuration(new DateTime(2026, 3, 2)));
+            Assert.Equal(TimeSpan.Zero, twoNights.GetSessionDuration(new DateTime(2026, 2, 28)));
+            Assert.Equal(TimeSpan.Zero, twoNights.GetSessionDuration(new DateTime(2026, 3, 4)));
         }
 
         [Fact]
