@@ -151,7 +151,7 @@ namespace Shleep_Logger
             _printingParams.Title = printTitleTextBox.Text;
             _printingParams.FromDate = printFromPicker.Value.Date;
             _printingParams.ToDate = printToPicker.Value.Date;
-            _printingParams.PrintDesription = printDescriptionCheckBox.Checked;
+            _printingParams.PrintDescription = printDescriptionCheckBox.Checked;
             _printingParams.PrintStatistics = printStatisticsCheckBox.Checked;
 
             // One Printing a profile keeps what page setup chose for the prints after it.

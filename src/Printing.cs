@@ -114,7 +114,7 @@ namespace Shleep_Logger
 
         private void DrawDescription(Graphics graphics)
         {
-            if (_printingParams.PrintDesription && !string.IsNullOrEmpty(_profile.Description))
+            if (_printingParams.PrintDescription && !string.IsNullOrEmpty(_profile.Description))
             {
                 List<string> lines = new List<string>();
 

@@ -11,7 +11,7 @@ namespace Shleep_Logger
         private string _title = string.Empty;
         private DateTime _fromDate;
         private DateTime _toDate;
-        private bool _printDesription;
+        private bool _printDescription;
         private bool _printStatistics;
 
         public string Title
@@ -32,10 +32,10 @@ namespace Shleep_Logger
             set { _toDate = value; }
         }
 
-        public bool PrintDesription
+        public bool PrintDescription
         {
-            get { return _printDesription; }
-            set { _printDesription = value; }
+            get { return _printDescription; }
+            set { _printDescription = value; }
         }
 
         public bool PrintStatistics
