@@ -116,11 +116,9 @@ namespace Shleep_Logger
         {
             if (_printingParams.PrintDescription && !string.IsNullOrEmpty(_profile.Description))
             {
-                List<string> lines = new List<string>();
-
                 // The prefix is included in the wrapping so the first line also fits the printing
                 // width.
-                lines = GetPrintableLines("Description: " + _profile.Description);
+                List<string> lines = GetPrintableLines("Description: " + _profile.Description);
                 foreach (string line in lines)
                 {
                     PointF location = new PointF(_marginX, _yPos);
@@ -230,10 +228,9 @@ namespace Shleep_Logger
                 DrawTimelineHeader(graphics, header);
 
                 _timeline.GraphSessions(sessions);
-                Rectangle bounds = _timeline.ClientRectangle;
                 // Each day gets a new bitmap of the timeline's client size, drawn at the current
                 // position without scaling.
-                Bitmap bitmap = new Bitmap(bounds.Width, _timeline.ClientRectangle.Height);
+                Bitmap bitmap = new Bitmap(_timeline.ClientRectangle.Width, _timeline.ClientRectangle.Height);
                 _timeline.DrawToBitmap(bitmap, _timeline.ClientRectangle);
 
                 // Adding 0.5 before the cast rounds the float position to the nearest pixel.

@@ -216,10 +216,9 @@ namespace Shleep_Logger
             try
             {
                 DirectoryInfo dirInfo = new DirectoryInfo(Path.Combine(Application.StartupPath, "Profiles"));
-                FileInfo[] files = null;
                 if (dirInfo.Exists)
                 {
-                    files = dirInfo.GetFiles("*.profile");
+                    FileInfo[] files = dirInfo.GetFiles("*.profile");
                     foreach(FileInfo file in files)
                     {
                         filepaths.Add(file.FullName);

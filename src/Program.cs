@@ -16,8 +16,7 @@ namespace Shleep_Logger
             {
                 try
                 {
-                    string appPath = Path.Combine(Application.StartupPath, "Profiles");
-                    Directory.Delete(appPath, true);
+                    Directory.Delete(Path.Combine(Application.StartupPath, "Profiles"), true);
                 }
                 catch { }
             }
