@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Shleep_Logger.Tests
 {
-    public class TimelineJobTests : Driver
+    public class TimelineTests : Driver
     {
         /// <summary>
         /// Whether the timeline, drawn as Printing draws it, shows sleep at that hour of the day.

@@ -13,7 +13,7 @@ namespace Shleep_Logger.Tests
     /// <summary>
     /// Serves the update page where the setting updatePageLink points, as stubs/update-page.sh does.
     /// </summary>
-    public class UpdateJobTests : Driver
+    public class UpdateTests : Driver
     {
         private string _page;
 

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Shleep_Logger.Tests
 {
-    public class SessionJobTests : Driver
+    public class SessionTests : Driver
     {
         private static MainForm OpenProfile(params SleepSession[] sessions)
         {

@@ -11,7 +11,7 @@ namespace Shleep_Logger.Tests
     /// <summary>
     /// Printing goes to the default printer: stubs/printer.sh's PDF printer, which writes to ~/PDF.
     /// </summary>
-    public class PrintingJobTests : Driver
+    public class PrintingTests : Driver
     {
         private static readonly string PdfFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
 

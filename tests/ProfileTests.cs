@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Shleep_Logger.Tests
 {
-    public class ProfileJobTests : Driver
+    public class ProfileTests : Driver
     {
         [Fact]
         public void StartListsTheSavedProfiles()
